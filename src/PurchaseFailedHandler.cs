@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the product id of the purchase that failed.
+/// </summary>
+public delegate void PurchaseFailedHandler(AVInAppID id);

@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// The flags use the top byte, which leaves the lower 24 bits of a tile value free, presumably for
+/// the tile index.
+/// </summary>
+[Flags]
+public enum tk2dTileFlags
+{
+    None = 0x00000000,
+    FlipX = 0x01000000,
+    FlipY = 0x02000000,
+    Rot90 = 0x04000000,
+}
