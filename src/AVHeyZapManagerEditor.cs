@@ -9,6 +9,7 @@ public class AVHeyZapManagerEditor : AVHeyZapManager
 	
 	public override void ShowVideo(RewardType rewardType)
 	{
+		VideoRewardHelper.lastVideoRewardType = rewardType;
 		StartCoroutine( VideoCompleted( string.Empty ) );
 	}
 	

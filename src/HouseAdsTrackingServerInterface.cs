@@ -28,7 +28,8 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
     const bool ServerDebug = false;
     const bool ServerDebugErrors = true;
 
-    private const string houseAdLogURL = "http://dalog.ixnono.example:2095/";
+    /// <summary>The log server; the host may point it elsewhere.</summary>
+    public static string houseAdLogURL = "http://dalog.ixnono.example:2095/";
 
     private const string iOSAppID = "YOUR_IOS_APP_ID";
 

@@ -1,0 +1,10 @@
+public class Swipe
+{
+    public enum SwipeDirection
+    {
+        Left,
+        Right,
+        Up,
+        Down
+    }
+}
