@@ -21,6 +21,7 @@ public static class Program
             if (line.Trim() != string.Empty)
                 Run(line.Trim());
         }
+        Host.Broadcast("OnApplicationQuit");
     }
 
     public static void Run(string line)
@@ -49,6 +50,7 @@ public static class Program
                 Host.Wait(float.Parse(argument, CultureInfo.InvariantCulture));
                 return;
             case "look":
+                Host.Frame();
                 Console.WriteLine("Scene: " + Application.loadedLevelName);
                 Console.Write(Host.Look());
                 foreach (var text in Scenes.Texts())

@@ -20,6 +20,6 @@ public class AVStopWatchProfiler
 	public void Stop()
 	{
 		this.m_StopWatch.Stop();
-	    UnityEngine.Debug.Log("Profiler Stopping [" + this.m_Name + "]: " + this.m_StopWatch.ElapsedTicks / 10000.0F + " ms");
+	    UnityEngine.Debug.Log("Profiler Stopping [" + this.m_Name + "]: " + (float)this.m_StopWatch.Elapsed.TotalMilliseconds + " ms");
 	}
 }

@@ -40,8 +40,12 @@ public class REMain : MonoBehaviour
         REDataStore.Instance.OnDeleteResponse += OnDeleteResponse;
     }
 
+    /// <summary>
+    /// Saves what changed without a save of its own, such as the Test toggles.
+    /// </summary>
     void OnDestroy()
     {
+        REDataStore.Instance.Save();
         Application.RegisterLogCallback(null);
         BaseWindow.DestroyAllWindows();
     }

@@ -306,13 +306,12 @@ namespace UnityEngine
 
         internal static bool Type(string text)
         {
-            var focused = s_Last.Any(w => w.Id == s_FocusWindow && w.Controls.Count(c => c.Kind == "field") > s_FocusField);
-            if (!focused)
+            var front = Stacked().FirstOrDefault(w => w.Controls.Any(c => c.Kind == "field"));
+            if (front == null)
+                return false;
+            if (front.Id != s_FocusWindow || front.Controls.Count(c => c.Kind == "field") <= s_FocusField)
             {
-                var w = Stacked().FirstOrDefault(x => x.Controls.Any(c => c.Kind == "field"));
-                if (w == null)
-                    return false;
-                s_FocusWindow = w.Id;
+                s_FocusWindow = front.Id;
                 s_FocusField = 0;
             }
             s_TypedText = text;
@@ -348,7 +347,7 @@ namespace UnityEngine
         /// <summary>Clicks, in the next frame, the control the last frame showed with this text (the window in front first).</summary>
         public static bool Click(string text) { return GUILayout.Click(text); }
 
-        /// <summary>Replaces, in the next frame, the text of the focused field (else the front window's first field).</summary>
+        /// <summary>Replaces, in the next frame, the text of the focused field of the front window (else its first field).</summary>
         public static bool Type(string text) { return GUILayout.Type(text); }
 
         /// <summary>The windows and controls the last frame showed.</summary>

@@ -236,9 +236,14 @@ namespace UnityEngine
     {
         internal bool m_Started;
 
-        /// <summary>Runs the routine up to its first yield at once; the frame resumes it.</summary>
+        /// <summary>Runs the routine up to its first yield at once; the frame resumes it. Refused on an inactive object.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                return null;
+            }
             var co = new Coroutine { m_Routine = routine, m_Owner = this };
             Host.Step(co);
             if (!co.m_Done)
