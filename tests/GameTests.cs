@@ -128,6 +128,7 @@ public class GameTests : GameTest
         var rows = Named("LeaderboardRows").transform.Cast<Transform>().Select(t => t.GetComponent<RankingPrefab>()).ToList();
         Assert.Equal(new[] { "Bob", "250 000", "1", "Ann", "1 500", "2" },
             rows.SelectMany(r => new[] { r.nameText.text, r.scoreText.text, r.positionText.text }).ToArray());
+        Assert.Contains("NameText: Bob", Scenes.Texts());
 
         var picture = new Texture2D(64, 64);
         AVFacebook.Instance.GetCachedFriends()[1].DeliverProfilePicture(picture);

@@ -14,7 +14,7 @@ public class PlatformTests : GameTest
         var go = new GameObject("Ratings");
         var android = go.AddComponent<AVRatingsManagerAndroid>();
         android.AskToRate();
-        Assert.Contains("OpenURL: market://details?id=com.ixnono.animalfarmrun", Host.Printed);
+        Assert.Contains("OpenURL: market://details?id=" + AVAppConstants.AndroidPackageName, Host.Printed);
         Assert.Equal("1.0", android.GetVersion());
 
         var ios = go.AddComponent<AVRatingsManagerIOS>();
@@ -52,8 +52,8 @@ public class PlatformTests : GameTest
             Assert.True(unityAdsEditor.VideoAvailable(RewardType.Gems));
 
             unityAds.ShowVideo(RewardType.Resurrection);
-            Assert.Contains("AVAndroidInterface.UnityAds.ShowVideo(animalfarmreso)", Host.Printed);
-            unityAds.VideoComplete("animalfarmreso");
+            Assert.Contains("AVAndroidInterface.UnityAds.ShowVideo(" + AVAppConstants.AndroidUnityAdsReviveRewardString + ")", Host.Printed);
+            unityAds.VideoComplete(AVAppConstants.AndroidUnityAdsReviveRewardString);
             Assert.Equal(RewardType.Resurrection, rewards.Last());
             Assert.False(unityAds.VideoAvailable(RewardType.Coins));
 
@@ -105,7 +105,8 @@ public class PlatformTests : GameTest
         Assert.Equal(new[] { 16f, 32f, 16f, 0f }, stops);
 
         Do("click HouseAd2");
-        Assert.Equal("OpenURL: market://details?id=com.ixnono.animalfarmrun&referrer=utm_source%3Dcom.ixnono.animalfarmrun%26utm_medium%3D2", Host.Printed.Last());
+        var package = AVAppConstants.AndroidPackageName;
+        Assert.Equal("OpenURL: market://details?id=" + package + "&referrer=utm_source%3D" + package + "%26utm_medium%3D2", Host.Printed.Last());
     }
 
     [Fact]

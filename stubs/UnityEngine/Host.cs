@@ -151,6 +151,7 @@ namespace UnityEngine
                 return;
             }
             Application.loadedLevelName = name;
+            Print("Scene: " + name);
             s_Building = true;
             try
             {
@@ -346,7 +347,7 @@ namespace UnityEngine
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
         public static string loadedLevelName = string.Empty;
         /// <summary>Where the game keeps its files; the host may point it elsewhere.</summary>
-        public static string persistentDataPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "AnimalFarmRun");
+        public static string persistentDataPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Game");
 
         public static void RegisterLogCallback(LogCallback handler) { s_LogCallback = handler; }
 

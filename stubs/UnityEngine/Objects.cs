@@ -44,7 +44,7 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             var copy = CloneTree(source, null, map);
             foreach (var pair in map)
-                if (pair.Key is Component)
+                if (pair.Key is Component && !(pair.Key is Transform))
                     CopyFields((Component)pair.Key, (Component)pair.Value, map);
             copy.transform.localPosition = source.transform.position;
             Host.ActivateTree(copy);
