@@ -87,7 +87,7 @@ namespace UnityEngine
             public float X, Y, W, CX, CY, MaxH;
         }
 
-        const int Screen_ = -1;
+        const int ScreenId = -1;
         static readonly Vector2 Away = new Vector2(-10000, -10000);
 
         static List<Win> s_Drawn = new List<Win>(), s_Last = new List<Win>();
@@ -243,7 +243,7 @@ namespace UnityEngine
         {
             s_Current.Controls.Add(new Control { Kind = kind, Text = text, Rect = rect, Color = GUI.color });
             var hit = s_Clicking && rect.Contains(Event.current.mousePosition);
-            if (hit && s_Current.Id != Screen_)
+            if (hit && s_Current.Id != ScreenId)
                 s_Order[s_Current.Id] = ++s_OrderCount;
             return hit;
         }
@@ -258,7 +258,7 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             s_Drawn = new List<Win>();
-            s_Current = new Win { Id = Screen_, Title = "screen" };
+            s_Current = new Win { Id = ScreenId, Title = "screen" };
             s_Drawn.Add(s_Current);
             s_Groups = new Stack<Group>();
             s_Groups.Push(new Group { W = Screen.width });
@@ -285,7 +285,7 @@ namespace UnityEngine
         /// <summary>The last frame's windows, the one in front first, and the screen last.</summary>
         static IEnumerable<Win> Stacked()
         {
-            return s_Last.Where(w => w.Id != Screen_).OrderByDescending(w => s_Order[w.Id]).Concat(s_Last.Where(w => w.Id == Screen_));
+            return s_Last.Where(w => w.Id != ScreenId).OrderByDescending(w => s_Order[w.Id]).Concat(s_Last.Where(w => w.Id == ScreenId));
         }
 
         internal static bool Click(string text)
@@ -323,7 +323,7 @@ namespace UnityEngine
             var sb = new StringBuilder();
             foreach (var w in s_Last.Where(x => x.Controls.Count > 0))
             {
-                sb.AppendLine(w.Id == Screen_ ? "[screen]" : "[window: " + w.Title + "]");
+                sb.AppendLine(w.Id == ScreenId ? "[screen]" : "[window: " + w.Title + "]");
                 foreach (var c in w.Controls)
                     sb.AppendLine("  " + c.Kind + ColourName(c.Color) + ": " + c.Text);
             }

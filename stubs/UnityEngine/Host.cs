@@ -39,6 +39,7 @@ namespace UnityEngine
                 DestroyNow(go);
             Coroutines.Clear();
             PendingDestroys.Clear();
+            s_PendingScene = null;
             Time.time = 0;
             Time.frameCount = 0;
             PlayerPrefs.s_Values.Clear();
@@ -194,9 +195,6 @@ namespace UnityEngine
                 return;
             b.m_EnableCalled = false;
             Send(b, "OnDisable", null);
-            var mono = b as MonoBehaviour;
-            if (mono != null)
-                mono.StopAllCoroutines();
         }
 
         internal static void ActivateTree(GameObject go)
@@ -205,14 +203,21 @@ namespace UnityEngine
                 PropagateActive(go, true);
         }
 
+        /// <summary>Deactivating an object also stops its coroutines, as in Unity.</summary>
         internal static void PropagateActive(GameObject go, bool active)
         {
             foreach (var b in go.m_Components.OfType<Behaviour>().ToList())
             {
                 if (active)
+                {
                     Activate(b);
+                }
                 else
+                {
                     Deactivate(b);
+                    if (b is MonoBehaviour)
+                        ((MonoBehaviour)b).StopAllCoroutines();
+                }
             }
             foreach (var child in go.transform.m_Children.ToList())
                 if (child.gameObject.m_ActiveSelf)
@@ -282,9 +287,9 @@ namespace UnityEngine
                 if (result is IEnumerator)
                     ((MonoBehaviour)target).StartCoroutine((IEnumerator)result);
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Debug.LogException(e.InnerException);
+                Debug.LogException(e is TargetInvocationException ? e.InnerException : e);
             }
             return true;
         }
