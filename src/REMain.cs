@@ -127,8 +127,7 @@ public class REMain : MonoBehaviour
 
     public void CreateNewTileInSegment(RESegmentInstance segment, string name)
     {
-        var tile = new RETileData { Name = name };
-        REDataStore.Instance.Tiles.Add(tile);
+        var tile = AddNewTile(name);
         segment.Tiles.Add(tile);
         REDataStore.Instance.Save();
         Select(tile);
@@ -137,10 +136,16 @@ public class REMain : MonoBehaviour
 
     public void CreateNewTileInWorkspace(string name)
     {
-        var tile = new RETileData { Name = name };
-        REDataStore.Instance.Tiles.Add(tile);
+        var tile = AddNewTile(name);
         REDataStore.Instance.Save();
         AddToWorkspace(tile);
+    }
+
+    private static RETileData AddNewTile(string name)
+    {
+        var tile = new RETileData { Name = name };
+        REDataStore.Instance.Tiles.Add(tile);
+        return tile;
     }
 
     /// <summary>

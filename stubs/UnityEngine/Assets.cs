@@ -130,7 +130,6 @@ namespace UnityEngine
 
         public string error;
         public string text = string.Empty;
-        public bool isDone = true;
 
         public WWW(string url) : this(url, (WWWForm)null) { }
 

@@ -328,8 +328,6 @@ namespace UnityEngine
                     continue;
                 if (wait is Coroutine && !((Coroutine)wait).m_Done)
                     continue;
-                if (wait is AsyncOperation && !((AsyncOperation)wait).isDone)
-                    continue;
                 Step(co);
             }
             Coroutines.RemoveAll(co => co.m_Done || !co.m_Owner);
@@ -339,7 +337,6 @@ namespace UnityEngine
     public sealed class AsyncOperation : YieldInstruction
     {
         public float progress;
-        public bool isDone;
     }
 
     public static class Application
