@@ -21,7 +21,7 @@ public static class Program
             if (line.Trim() != string.Empty)
                 Run(line.Trim());
         }
-        Host.Broadcast("OnApplicationQuit");
+        Host.Quit();
     }
 
     public static void Run(string line)
@@ -72,8 +72,17 @@ public static class Program
             case "logout":
                 AVFacebook.Instance.LogOut();
                 break;
+            // The missing runner's part: a run starts, and its score so far.
+            case "play":
+                TempData.GameState = GameState.Playing;
+                foreach (var friends in Host.AllGameObjects().Select(go => go.GetComponent<InGameFacebookFriends>()).Where(f => f != null))
+                    friends.StartRun();
+                break;
+            case "score":
+                TempData.ScoreThisRun = int.Parse(argument);
+                break;
             default:
-                Console.WriteLine("Commands: click TEXT, type TEXT, key NAME, wait SECONDS, look, scene NAME, open MENU [cost], login NAME:SCORE ..., logout");
+                Console.WriteLine("Commands: click TEXT, type TEXT, key NAME, wait SECONDS, look, scene NAME, open MENU [cost], login NAME:SCORE ..., logout, play, score N");
                 return;
         }
         Host.Frame();

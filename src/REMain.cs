@@ -203,7 +203,7 @@ public class REMain : MonoBehaviour
                 Destroy(go);
             }
         }
-        BaseWindow.ReportRefreshRequired();
+        PendingGUIOperations.Add(BaseWindow.ReportRefreshRequired);
     }
 
     private static bool IsItem(REBaseInstance item, string name, bool isTile)

@@ -92,6 +92,10 @@ public class EditorTests : GameTest
         Assert.Equal("ParkFalse", deleted);
         Assert.Equal(new[] { "City" }, Names(REDataStore.Instance.Segments));
         Assert.DoesNotContain("Park", Host.Look());
+
+        Do("click Create Segment", "type Cistern", "click Create", "click Segment Explorer", "type Ci", "click City", "click Delete", "look");
+        Assert.DoesNotContain("City", Host.Look());
+        Assert.Contains("label: Cistern", Host.Look());
     }
 
     [Fact]
@@ -186,6 +190,8 @@ public class EditorTests : GameTest
         Do("click Create Tile", "type Door", "click Create", "click Create Segment", "type Castle", "click Create");
         Do("click Tile Explorer", "click Door", "click Add To Segment", "click Segment Explorer", "click  Test");
 
+        Host.Quit();
+        Assert.Contains("\"ShouldTest\":\"True\"", File.ReadAllText(REDataStore.FilePath));
         Start("RunEdit");
         var segment = REDataStore.Instance.Segments.Single();
         Assert.Equal("Castle", segment.Name);

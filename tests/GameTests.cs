@@ -143,27 +143,24 @@ public class GameTests : GameTest
     {
         Start("Demo");
         Do("login Cy:0 Ann:1500 Bob:1250000");
-        var friends = Named("InGameFriends").GetComponent<InGameFacebookFriends>();
-        friends.StartRun();
-        TempData.GameState = GameState.Playing;
+        Do("play");
         Host.Wait(0.05f);
         Assert.Equal("1,500", Text("FriendScore"));
         Assert.Equal(Vector3.one, Named("FriendScore").transform.localScale);
         Assert.False(Mission.Progress.ContainsKey(MissionType.BeatFriendsScore));
 
-        TempData.ScoreThisRun = 2000;
+        Do("score 2000");
         Host.Wait(0.05f);
         Assert.Equal("1,250,000", Text("FriendScore"));
         Assert.Equal(0.85f, Named("FriendScore").transform.localScale.x, 3);
         Assert.True(Named("FriendsPanel").activeSelf);
 
-        TempData.ScoreThisRun = 2000000;
+        Do("score 2000000");
         Host.Wait(0.05f);
         Assert.Equal(2, Mission.Progress[MissionType.BeatFriendsScore]);
         Assert.False(Named("FriendsPanel").activeSelf);
 
-        friends.StartRun();
-        TempData.ScoreThisRun = 0;
+        Do("play", "score 0");
         Host.Wait(0.05f);
         Assert.True(Named("FriendsPanel").activeSelf);
         Do("logout");

@@ -121,6 +121,14 @@ namespace UnityEngine
                 Send(b, message, value);
         }
 
+        /// <summary>Quits as the engine does: OnApplicationQuit to every live script, then every object is destroyed.</summary>
+        public static void Quit()
+        {
+            Broadcast("OnApplicationQuit");
+            foreach (var go in Roots.ToList())
+                DestroyNow(go);
+        }
+
         static List<MonoBehaviour> Live()
         {
             var list = new List<MonoBehaviour>();
