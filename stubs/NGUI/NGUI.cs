@@ -2,16 +2,14 @@
 // tween that the game's screens call, written from their calls.
 using UnityEngine;
 
-public class UIWidget : MonoBehaviour { }
-
-public class UISprite : UIWidget { }
+public class UISprite : MonoBehaviour { }
 
 public class UIFilledSprite : UISprite
 {
     public float fillAmount = 1f;
 }
 
-public class UILabel : UIWidget
+public class UILabel : MonoBehaviour
 {
     public string text = string.Empty;
 }

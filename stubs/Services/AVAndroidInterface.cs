@@ -5,9 +5,6 @@ using UnityEngine;
 
 public static class AVAndroidInterface
 {
-    /// <summary>The version this stand-in device reports for the installed game.</summary>
-    const string InstalledVersion = "1.0";
-
     static void Call(string call) { Debug.Log("AVAndroidInterface." + call); }
 
     public static void RateGame(string appName, string appID)
@@ -23,7 +20,7 @@ public static class AVAndroidInterface
         public static string GetVersion()
         {
             Call("Notification.GetVersion()");
-            return InstalledVersion;
+            return string.Empty;
         }
 
         public static void SetNotification(int notificationID, DateTime when, string title, string contents)

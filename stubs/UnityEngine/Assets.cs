@@ -11,8 +11,7 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public int width, height;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Font : Object { }
@@ -64,7 +63,6 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh;
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
 
     public class Collider : Component
@@ -129,9 +127,6 @@ namespace UnityEngine
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
         public string error;
-        public string text = string.Empty;
-
-        public WWW(string url) : this(url, (WWWForm)null) { }
 
         public WWW(string url, WWWForm form)
         {
@@ -142,7 +137,6 @@ namespace UnityEngine
                     request.Content = new ByteArrayContent(form.data) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } };
                 using (var response = s_Client.Send(request))
                 {
-                    text = response.Content.ReadAsStringAsync().Result;
                     if (!response.IsSuccessStatusCode)
                         error = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }

@@ -9,13 +9,9 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
-    public enum ThreadPriority { Low, BelowNormal, Normal, High }
-    public enum KeyCode
-    {
-        None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, LeftArrow, RightArrow,
-        LeftShift, RightShift, LeftControl, RightControl, LeftAlt, RightAlt, LeftCommand, RightCommand
-    }
+    public enum LogType { Error, Warning, Log, Exception }
+    public enum ThreadPriority { Low, Normal }
+    public enum KeyCode { Escape, LeftShift, RightShift, LeftControl, RightControl, LeftCommand, RightCommand }
 
     public static partial class Host
     {
@@ -41,7 +37,6 @@ namespace UnityEngine
             PendingDestroys.Clear();
             s_PendingScene = null;
             Time.time = 0;
-            Time.frameCount = 0;
             PlayerPrefs.s_Values.Clear();
             Input.EndFrame();
             GUILayout.Reset();
@@ -81,7 +76,6 @@ namespace UnityEngine
         /// <summary>One frame: Start, Update, coroutines, OnGUI, end of frame, destroys, scene change.</summary>
         public static void Frame()
         {
-            Time.frameCount++;
             Time.time += Time.deltaTime;
             var behaviours = Live();
             foreach (var b in behaviours)
@@ -377,7 +371,6 @@ namespace UnityEngine
     {
         public const float deltaTime = 1f / 60f;
         public static float time;
-        public static int frameCount;
     }
 
     public static class Screen
