@@ -132,9 +132,8 @@ namespace UnityEngine
         {
             try
             {
-                var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url);
-                if (form != null)
-                    request.Content = new ByteArrayContent(form.data) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } };
+                var request = new HttpRequestMessage(HttpMethod.Post, url);
+                request.Content = new ByteArrayContent(form.data) { Headers = { { "Content-Type", "application/x-www-form-urlencoded" } } };
                 using (var response = s_Client.Send(request))
                 {
                     if (!response.IsSuccessStatusCode)
