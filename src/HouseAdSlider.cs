@@ -33,7 +33,9 @@ public class HouseAdSlider : MonoBehaviour
 
         ResetVariables();
 
-        StartCoroutine(MoveAd());
+        // One ad or none has nowhere to slide to.
+        if (adCount > 1)
+            StartCoroutine(MoveAd());
     }
 
     private void ResetVariables()
@@ -48,7 +50,6 @@ public class HouseAdSlider : MonoBehaviour
     private void CalculateNewPosition()
     {
         // The direction flips at each end. With three ads the index runs 0,1,2,1,0,1 and so on.
-        // With one ad it alternates between 1 and 0.
         if (adIndex <= 0)
         {
             isGoingRight = true;

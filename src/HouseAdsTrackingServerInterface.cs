@@ -109,13 +109,14 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
         }
     }
 
-    delegate void SendingDataResponce(bool success);
+    delegate void SendingDataResponce(bool success, int sentCount);
 
-    void ImpressionsResponce(bool success)
+    void ImpressionsResponce(bool success, int sentCount)
     {
         if (success == true)
         {
-            impressionsData.Clear();
+            // Only the records that went out in the form; those queued while it was in flight stay.
+            impressionsData.RemoveRange(0, sentCount);
             sendingImpressionsAttempt = 0;
             sendingImpressionDataStatus = false;
         }
@@ -137,11 +138,11 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
         }
     }
 
-    void ClicksResponce(bool success)
+    void ClicksResponce(bool success, int sentCount)
     {
         if (success == true)
         {
-            clicksData.Clear();
+            clicksData.RemoveRange(0, sentCount);
             sendingClicksAttempt = 0;
             sendingClickDataStatus = false;
         }
@@ -167,6 +168,7 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
         
         WWWForm sendData = new WWWForm();
 		sendData.AddField("i", "53");
+        int sentCount = dataList.Count;
         foreach (AdTrackingDataContainer adTrackingData in dataList)
         {
             // Age of each record at send time, truncated: recorded at 1000.0 s and sent at 1125.7
@@ -186,6 +188,6 @@ public class HouseAdsTrackingServerInterface : Singleton<HouseAdsTrackingServerI
         // Any non-empty error counts as failure; the response body is not checked.
         bool success = string.IsNullOrEmpty(request.error);
         
-        response(success);
+        response(success, sentCount);
     }
 }

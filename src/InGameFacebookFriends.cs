@@ -68,6 +68,12 @@ public class InGameFacebookFriends : MonoBehaviour
 		AVSharedScripts.AVFacebook.Instance.FriendDataChanged += Reset;
 	}
 	
+	void OnDestroy ()
+	{
+		AVSharedScripts.AVFacebook.Instance.OnLoggedIn -= DelayedSetup;
+		AVSharedScripts.AVFacebook.Instance.FriendDataChanged -= Reset;
+	}
+	
 	int currentFriend;
 	
 	bool needToSetUp;

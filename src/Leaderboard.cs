@@ -28,7 +28,7 @@ public class Leaderboard : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Fills the list only once per component; later calls do nothing.
+	/// Fills the list only once per login; later calls do nothing until Logout.
 	/// </summary>
 	public void UpdateScores()
 	{
@@ -64,6 +64,7 @@ public class Leaderboard : MonoBehaviour {
 		foreach(Transform child in scrollContainer.transform) {
 			Destroy(child.gameObject);
 		}
+		populated = false;
 	}
 	
 	void OnEnable ()
@@ -96,8 +97,17 @@ public class Leaderboard : MonoBehaviour {
 		}
 		else
 		{
+			AVFacebook.Instance.FriendDataChanged -= ScoresRecieved;
 			AVFacebook.Instance.FriendDataChanged += ScoresRecieved;
 		}
+		AVFacebook.Instance.OnLoggedOut -= Logout;
 		AVFacebook.Instance.OnLoggedOut += Logout;
+	}
+	
+	void OnDestroy ()
+	{
+		AVFacebook.Instance.OnLoggedIn -= LogIn;
+		AVFacebook.Instance.FriendDataChanged -= ScoresRecieved;
+		AVFacebook.Instance.OnLoggedOut -= Logout;
 	}
 }

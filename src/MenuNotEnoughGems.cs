@@ -108,7 +108,6 @@ public class MenuNotEnoughGems : IMenu
         if (!this.m_Animating)
         {
             base.StopAllCoroutines();
-            GameAudioController.PlayMenuBack();
             base.StartCoroutine(this.AnimatedHide
                     (
                         delegate

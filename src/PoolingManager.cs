@@ -164,8 +164,8 @@ public class PoolingManager : MonoBehaviour
 			int count = pool.Objects.Count;
 			for ( int i = 0; i < count; i++ ) {
 				DestroyManagedGameObject( pool.Objects[ i ] );
-				return;
 			}
+			return;
 			
 		}
 		

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using SimpleJSON;
 using UnityEngine;
@@ -167,9 +168,9 @@ public class REUtility
     }
 
     /// <summary>
-    /// Combines the world-space bounds of all colliders under go. Both ends start at zero, so the
-    /// result always contains the origin. For example, one collider spanning (2,2,2)-(4,4,4) gives
-    /// a min of (0,0,0). With no colliders, both ends stay zero.
+    /// Combines the world-space bounds of all colliders under go, starting from the first one's, so
+    /// one collider spanning (2,2,2)-(4,4,4) gives exactly that. With no colliders, both ends stay
+    /// zero.
     /// </summary>
     public static void CalculateColliderBounds(GameObject go, out Vector3 minBounds, out Vector3 maxBounds)
     {
@@ -179,6 +180,11 @@ public class REUtility
         Collider[] cols = go.GetComponentsInChildren<Collider>();
         if (cols != null)
         {
+            if (cols.Length > 0)
+            {
+                minBounds = cols[0].bounds.min;
+                maxBounds = cols[0].bounds.max;
+            }
             foreach (Collider col in cols)
             {
                 minBounds = Vector3.Min(minBounds, col.bounds.min);
@@ -280,7 +286,7 @@ public class REUtility
             builder.Append("\"");
             builder.Append(key);
             builder.Append("\":");
-            builder.Append(value);
+            builder.Append(value.ToString(CultureInfo.InvariantCulture));
         }
 
         public static void AppendKeyValueJSONPair(string key, Vector3 value, StringBuilder builder)
@@ -309,7 +315,7 @@ public class REUtility
         /// </summary>
         public static string Vec3ToJSON(Vector3 vec)
         {
-            return "\"" + vec.x.ToString("F2") + "," + vec.y.ToString("F2") + "," + vec.z.ToString("F2") + "\"";
+            return "\"" + vec.x.ToString("F2", CultureInfo.InvariantCulture) + "," + vec.y.ToString("F2", CultureInfo.InvariantCulture) + "," + vec.z.ToString("F2", CultureInfo.InvariantCulture) + "\"";
         }
 
         /// <summary>
@@ -321,9 +327,9 @@ public class REUtility
         {
             var components = jsonString.Split(',');
             return new Vector3(
-                    float.Parse(components[0]), 
-                    float.Parse(components[1]),
-                    float.Parse(components[2])
+                    float.Parse(components[0], CultureInfo.InvariantCulture), 
+                    float.Parse(components[1], CultureInfo.InvariantCulture),
+                    float.Parse(components[2], CultureInfo.InvariantCulture)
                 );
         }
     }

@@ -15,6 +15,8 @@ public class RankingPrefab : MonoBehaviour {
 	/// </summary>
 	public void SetData (AVFacebookUser friend, int position)
 	{
+		if (this.friend != null)
+			this.friend.OnProfilePictureDownloaded -= DownloadFinished;
 		this.friend = friend;
 		nameText.text = friend.UserName;
 		scoreText.text = ""+friend.Score.NumberCoder(" ");
@@ -29,6 +31,12 @@ public class RankingPrefab : MonoBehaviour {
 			DownloadFinished(null);
 		}
 		positionText.text = ""+position;
+	}
+	
+	void OnDestroy ()
+	{
+		if (friend != null)
+			friend.OnProfilePictureDownloaded -= DownloadFinished;
 	}
 	
 	void DownloadFinished (Texture2D tex)

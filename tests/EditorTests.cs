@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -99,7 +100,7 @@ public class EditorTests : GameTest
     }
 
     [Fact]
-    public void TileExplorer_SearchesAddsToTheCurrentSegmentAndDeletesFromEverySegment()
+    public void TileExplorer_SearchesAddsToTheCurrentSegmentAndDeletesFromEverySegment_ThenDropsTheSelection()
     {
         Do("click Create Tile", "type Door", "click Create", "click Create Tile", "type Wall", "click Create");
         Do("click Create Segment", "type Castle", "click Create");
@@ -111,7 +112,7 @@ public class EditorTests : GameTest
         Do("click Door", "click Delete");
         Assert.Equal(new[] { "Wall" }, Names(REDataStore.Instance.Tiles));
         Assert.Empty(REDataStore.Instance.Segments[0].Tiles);
-        Do("look");
+        Do("look", "click Add To Workspace", "look");
         Assert.Null(Scenes.Find("Door"));
     }
 
@@ -200,7 +201,7 @@ public class EditorTests : GameTest
     }
 
     [Fact]
-    public void JSONParsing_DefaultsWhereAbsent_BoolAsTrue_Vec3WithTwoDecimals()
+    public void JSONParsing_DefaultsWhereAbsent_BoolAsTrue_Vec3WithTwoDecimals_NumbersWithADotInEveryCulture()
     {
         var builder = new StringBuilder("{");
         REUtility.JSONParsing.AppendKeyValueJSONPair("b", true, builder);
@@ -218,10 +219,26 @@ public class EditorTests : GameTest
         Assert.Equal(2.5f, REUtility.JSONParsing.SafeParse(node, "absent", 2.5f));
         Assert.Equal(5, REUtility.JSONParsing.SafeParse(null, "i", 5));
         Assert.Throws<IndexOutOfRangeException>(() => REUtility.JSONParsing.JSONToVec3("1,2"));
+
+        var culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            builder.Clear();
+            REUtility.JSONParsing.AppendKeyValueJSONPair("f", 2.5f, builder);
+            Assert.Equal("\"f\":2.5", builder.ToString());
+            Assert.Equal(new Vector3(1, 2.56f, -3), REUtility.JSONParsing.JSONToVec3(REUtility.JSONParsing.Vec3ToJSON(new Vector3(1, 2.555f, -3)).Trim('"')));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
-    public void SceneHelpers_CollidersOnce_SelectorsKeepTheirLink_BoundsHoldTheOrigin_Triangles_Modifiers()
+    public void SceneHelpers_CollidersOnce_SelectorsKeepTheirLink_BoundsFitTheColliders_Triangles_Modifiers()
     {
         var go = new GameObject("Repository");
         var part = new GameObject("Part");
@@ -242,7 +259,7 @@ public class EditorTests : GameTest
 
         Vector3 min, max;
         REUtility.CalculateColliderBounds(go, out min, out max);
-        Assert.Equal(Vector3.zero, min);
+        Assert.Equal(new Vector3(2, 2, 2), min);
         Assert.Equal(new Vector3(4, 4, 4), max);
         Assert.Equal(12, REUtility.CalculateObjectTriangleCount(go));
 

@@ -119,7 +119,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void Leaderboard_ListsSignedInFriendsInOrder_WithPictures_LogoutClears()
+    public void Leaderboard_ListsSignedInFriendsInOrder_WithPictures_LogoutClears_ALaterLoginListsAgain()
     {
         Start("Demo");
         Assert.True(Named("LoginPanel").activeSelf);
@@ -136,6 +136,8 @@ public class GameTests : GameTest
 
         Do("logout");
         Assert.Equal(0, Named("LeaderboardRows").transform.childCount);
+        Do("login Cy:7");
+        Assert.Equal("Cy", Named("LeaderboardRows").transform.Cast<Transform>().Single().GetComponent<RankingPrefab>().nameText.text);
     }
 
     [Fact]

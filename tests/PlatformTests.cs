@@ -108,7 +108,7 @@ public class PlatformTests : GameTest
     }
 
     [Fact]
-    public void HouseAdTracking_PostsQueuedBatches_ClearsOnSuccess_RetriesThreeTimes_SendsOnPauseQuitAndEveryTwoMinutes()
+    public void HouseAdTracking_PostsQueuedBatches_ClearsWhatWasSentOnSuccess_RetriesThreeTimes_SendsOnPauseQuitAndEveryTwoMinutes()
     {
         using (var server = new HouseAdLogServer(FreePort()))
         {
@@ -118,35 +118,37 @@ public class PlatformTests : GameTest
             tracker.AddImpressionData("slot2", 6);
             tracker.AddClicksData("slot3", 7);
             Host.Broadcast("OnApplicationPause", true);
+            tracker.AddImpressionData("late", 1);
             Host.Frame();
             Assert.Equal(new[] { "impression app=53 slot=slot1 age=0s updated=5", "impression app=53 slot=slot2 age=0s updated=6", "click app=53 slot=slot3 age=0s updated=7" }, server.Records);
             Host.Broadcast("OnApplicationQuit");
             Host.Frame();
-            Assert.Equal(3, server.Records.Count);
+            Assert.Equal(4, server.Records.Count);
+            Assert.Equal("impression app=53 slot=late age=0s updated=1", server.Records.Last());
 
             server.FailNext = 2;
             tracker.AddClicksData("slot4", 8);
             Host.Broadcast("OnApplicationQuit");
             Host.Wait(0.1f);
-            Assert.Equal(4, server.Records.Count);
+            Assert.Equal(5, server.Records.Count);
 
             server.FailNext = 3;
             tracker.AddClicksData("slot5", 9);
             Host.Broadcast("OnApplicationQuit");
             Host.Wait(0.1f);
             Assert.Equal(0, server.FailNext);
-            Assert.Equal(4, server.Records.Count);
+            Assert.Equal(5, server.Records.Count);
 
             tracker.StartPeriodicalDataSend();
             Host.Wait(119);
-            Assert.Equal(4, server.Records.Count);
+            Assert.Equal(5, server.Records.Count);
             Host.Wait(1.1f);
             Assert.Matches("^click app=53 slot=slot5 age=\\d+s updated=9$", server.Records.Last());
         }
     }
 
     [Fact]
-    public void Pool_ReusesAFreeInstanceOfThePrefab_RecycleFreesIt_NukeDestroysAll_PooledObjectCachesRenderers()
+    public void Pool_ReusesAFreeInstanceOfThePrefab_RecycleFreesIt_RecyclingThePrefabFreesAll_NukeDestroysAll_PooledObjectCachesRenderers()
     {
         var manager = new GameObject("Pool").AddComponent<PoolingManager>();
         var prefabs = new GameObject("Prefabs");
@@ -167,6 +169,11 @@ public class PlatformTests : GameTest
         Assert.Same(first.gameObject, PoolingManager.Create(coin.gameObject).gameObject);
         var second = PoolingManager.Create(coin.gameObject);
         Assert.NotSame(first.gameObject, second.gameObject);
+
+        PoolingManager.Recycle(coin.gameObject);
+        Assert.False(first.gameObject.activeSelf || second.gameObject.activeSelf);
+        Assert.Same(first.gameObject, PoolingManager.Create(coin.gameObject).gameObject);
+        Assert.Same(second.gameObject, PoolingManager.Create(coin.gameObject).gameObject);
 
         PoolingManager._NUKE();
         Host.Frame();

@@ -44,6 +44,7 @@ namespace RunEdit
 			// The list is fetched again on every open so that segments added or deleted while the
 			// window was closed show up.
 			m_CachedMasterSegments = m_MainInstance.GetMasterSegmentList();
+			m_SearchList = m_CachedMasterSegments.FindAll(segment => segment._GetHeirarchyName().Contains(m_SearchTerm));
 
             m_SelectedSegment = null;
 
@@ -53,6 +54,7 @@ namespace RunEdit
 		protected override void OnRequiresRefresh()
 		{
 			m_CachedMasterSegments = m_MainInstance.GetMasterSegmentList();
+			m_SearchList = m_CachedMasterSegments.FindAll(segment => segment._GetHeirarchyName().Contains(m_SearchTerm));
 
 			m_SelectedSegment = null;
 		}

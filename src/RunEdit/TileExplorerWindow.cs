@@ -41,6 +41,7 @@ namespace RunEdit
         public override void Open()
         {
             m_CachedMasterTiles = m_MainInstance.GetMasterTileList();
+            m_SearchList = m_CachedMasterTiles.FindAll(tile => tile.Name.Contains(m_SearchTerm));
             m_SelectedTile = null;
 
             base.Open();
@@ -159,6 +160,7 @@ namespace RunEdit
 				if(m_SelectedTile != null && m_SelectedTile.Name == name)
 				{
 					m_SearchList.Remove(m_SelectedTile);
+					m_SelectedTile = null;
 				}
 			}
 		}
