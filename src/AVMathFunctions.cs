@@ -25,15 +25,13 @@ public class AVMathFunctions
 
 	public static Vector2 RotatePoint(Vector2 p, Vector2 o, double d)
 	{
-		// This is pi/180, because d is in degrees. A positive d turns counterclockwise when y
-		// points up.
-		float num = 0.0174532924f;
+		// d is in degrees. A positive d turns counterclockwise when y points up.
 		Vector2 result = default(Vector2);
 		// Shift so that o is the origin, rotate, then shift back.
 		p.x -= o.x;
 		p.y -= o.y;
-		result.x = (float)((double)p.x * Math.Cos((double)d * (double)num) - (double)p.y * Math.Sin((double)d * (double)num));
-		result.y = (float)(Math.Sin((double)d * (double)num) * (double)p.x + Math.Cos((double)d * (double)num) * (double)p.y);
+		result.x = (float)(p.x * Math.Cos(d * Mathf.Deg2Rad) - p.y * Math.Sin(d * Mathf.Deg2Rad));
+		result.y = (float)(Math.Sin(d * Mathf.Deg2Rad) * p.x + Math.Cos(d * Mathf.Deg2Rad) * p.y);
 		result.x += o.x;
 		result.y += o.y;
 		return result;
@@ -41,9 +39,9 @@ public class AVMathFunctions
 
 	public static float DistanceBetweenPoints(Vector2 p1, Vector2 p2)
 	{
-		double num = p1.x - p2.x;
-		double num2 = p1.y - p2.y;
-		return Mathf.Sqrt((float)(num * num + num2 * num2));
+		double dx = p1.x - p2.x;
+		double dy = p1.y - p2.y;
+		return Mathf.Sqrt((float)(dx * dx + dy * dy));
 	}
 
 	/// <summary>
@@ -51,9 +49,9 @@ public class AVMathFunctions
 	/// </summary>
 	public static double DistanceBetweenPointsSqr(Vector2 p1, Vector2 p2)
 	{
-		double num = p1.x - p2.x;
-		double num2 = p1.y - p2.y;
-		return num * num + num2 * num2;
+		double dx = p1.x - p2.x;
+		double dy = p1.y - p2.y;
+		return dx * dx + dy * dy;
 	}
 
 	public static double AngleBetweenTwoPoints(Vector2 p1, Vector2 p2)
@@ -64,32 +62,32 @@ public class AVMathFunctions
 		}
 		// Angle of p1 as seen from p2, in degrees, from -180 to 180. For example, p1 (0,1) and p2
 		// (0,0) give 90.
-		return Mathf.Atan2(p1.y - p2.y, p1.x - p2.x) * 180f / 3.14159274f;
+		return Mathf.Atan2(p1.y - p2.y, p1.x - p2.x) * 180f / Mathf.PI;
 	}
 
 	internal static float RadiansToDegrees(float p)
 	{
-		return p / 3.14159274f * 180f;
+		return p / Mathf.PI * 180f;
 	}
 
 	internal static float DegreesToRadians(float p)
 	{
-		return p * 3.14159274f / 180f;
+		return p * Mathf.PI / 180f;
 	}
 
 	public static Vector2 bezierCurvePoint(Vector2 p1, Vector2 p2, Vector2 p3, float progress)
 	{
 		// progress is a percentage from 0 to 100, not 0 to 1. With p1 (0,0), p2 (50,100), p3
 		// (100,0), a progress of 50 gives (50,50).
-		float num = progress / 100f;
-		float num2 = p2.x - p1.x;
-		float num3 = p2.y - p1.y;
-		Vector2 vector = new Vector2(p1.x + num2 * num, p1.y + num3 * num);
-		num2 = p3.x - p2.x;
-		num3 = p3.y - p2.y;
-		Vector2 vector2 = new Vector2(p2.x + num2 * num, p2.y + num3 * num);
-		num2 = vector2.x - vector.x;
-		num3 = vector2.y - vector.y;
-		return new Vector2(vector.x + num2 * num, vector.y + num3 * num);
+		float t = progress / 100f;
+		float dx = p2.x - p1.x;
+		float dy = p2.y - p1.y;
+		Vector2 onFirstLine = new Vector2(p1.x + dx * t, p1.y + dy * t);
+		dx = p3.x - p2.x;
+		dy = p3.y - p2.y;
+		Vector2 onSecondLine = new Vector2(p2.x + dx * t, p2.y + dy * t);
+		dx = onSecondLine.x - onFirstLine.x;
+		dy = onSecondLine.y - onFirstLine.y;
+		return new Vector2(onFirstLine.x + dx * t, onFirstLine.y + dy * t);
 	}
 }
