@@ -102,8 +102,8 @@ public class MenuFriendsAndLeaderboards : IMenu
 	{
 		// Each row is a clone of the templates, shifted down 0.2 units per index. For example, row
 		// 3 sits 0.6 below its template.
-		int num = 43;
-		for (int i = 0; i < num; i++)
+		int rowCount = 43;
+		for (int i = 0; i < rowCount; i++)
 		{
 			FriendData friendData = new FriendData();
 			friendData.Name = (tk2dTextMesh)UnityEngine.Object.Instantiate(FriendsName);
@@ -128,19 +128,19 @@ public class MenuFriendsAndLeaderboards : IMenu
 			friendData.RunsCompleteFrontText.transform.parent = friendData.RunsCompletePanel.transform;
 			friendData.RunsCompleteBackText.transform.parent = friendData.RunsCompletePanel.transform;
 			friendData.FacebookImage.transform.parent = FriendsParent;
-			friendData.Name.transform.position = FriendsName.transform.position + Vector3.down * 0.2f * (float)i;
+			friendData.Name.transform.position = FriendsName.transform.position + Vector3.down * ScrollSpacing * i;
 			// Both background variants take their position from BackgroundPanel1, so the stripes
 			// line up whichever template was cloned.
-			friendData.BackgroundPanel.transform.position = BackgroundPanel1.transform.position + Vector3.down * 0.2f * (float)i;
-			friendData.RunsCompletePanel.transform.position = RunsCompletePanel.transform.position + Vector3.down * 0.2f * (float)i;
-			friendData.RunsPanel.transform.position = RunsPanel.transform.position + Vector3.down * 0.2f * (float)i;
-			friendData.RunsFrontText.transform.position = RunsFrontText.transform.position + Vector3.down * 0.2f * (float)i;
+			friendData.BackgroundPanel.transform.position = BackgroundPanel1.transform.position + Vector3.down * ScrollSpacing * i;
+			friendData.RunsCompletePanel.transform.position = RunsCompletePanel.transform.position + Vector3.down * ScrollSpacing * i;
+			friendData.RunsPanel.transform.position = RunsPanel.transform.position + Vector3.down * ScrollSpacing * i;
+			friendData.RunsFrontText.transform.position = RunsFrontText.transform.position + Vector3.down * ScrollSpacing * i;
 			// The back text copies the front text's position after that position has been set, so
 			// the two overlap. If this line ran earlier, it would pick up the template's position.
 			friendData.RunsBackText.transform.position = friendData.RunsFrontText.transform.position;
-			friendData.RunsCompleteFrontText.transform.position = RunsCompleteFrontText.transform.position + Vector3.down * 0.2f * (float)i;
+			friendData.RunsCompleteFrontText.transform.position = RunsCompleteFrontText.transform.position + Vector3.down * ScrollSpacing * i;
 			friendData.RunsCompleteBackText.transform.position = friendData.RunsCompleteFrontText.transform.position;
-			friendData.FacebookImage.transform.position = FacebookImage.transform.position + Vector3.down * 0.2f * (float)i;
+			friendData.FacebookImage.transform.position = FacebookImage.transform.position + Vector3.down * ScrollSpacing * i;
 			friendData.Name.text = "Sample Player ";
 			friendData.RunsFrontText.text = "49/50 runs";
 			friendData.RunsBackText.text = "49/50 runs";
@@ -157,7 +157,7 @@ public class MenuFriendsAndLeaderboards : IMenu
 		}
 		// This adds to the existing content length rather than replacing it: 43 rows × 0.2 = 8.6
 		// units. Running this setup a second time would make the list longer again.
-		FriendsScroll.ContentLength += 0.2f * (float)num;
+		FriendsScroll.ContentLength += ScrollSpacing * rowCount;
 	}
 
 	private void Update()
