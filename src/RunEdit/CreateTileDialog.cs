@@ -22,7 +22,7 @@ namespace RunEdit
         {
             m_WindowName = "Create Tile";
 
-            m_WindowRect = new Rect(Screen.width / 2 - 200, Screen.height / 2 - 75, 400, 150);
+            m_WindowRect = new Rect(Screen.width / 2 - 200, Screen.height / 2 - 75, RESettings.DialogWidth, RESettings.DialogHeight);
             m_DragAreaRect = new Rect(0, 0, 375, 28);
             UpdateCloseButtonRect();
         }

@@ -14,7 +14,7 @@ namespace RunEdit
 
             // Sits 75px from the left with its bottom edge on the bottom of the screen at
             // construction.
-            m_WindowRect = new Rect(75, Screen.height - DebugLogWindow.WindowHeight, 400, 400);
+            m_WindowRect = new Rect(RESettings.ToolboxWidth, Screen.height - WindowHeight, WindowWidth, WindowHeight);
             m_DragAreaRect = new Rect(0, 0, 375, 28);
             UpdateCloseButtonRect();
         }

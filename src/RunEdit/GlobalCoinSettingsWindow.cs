@@ -15,7 +15,7 @@ namespace RunEdit
         public GlobalCoinSettingsWindow()
         {
             this.m_WindowName = "Global Coin Settings";
-            this.m_WindowRect = new Rect(Screen.width / 2 - 100, Screen.height / 2 - 75, 200, 150);
+            this.m_WindowRect = new Rect(Screen.width / 2 - 100, Screen.height / 2 - 75, RESettings.CoinDialogWidth, RESettings.DialogHeight);
             m_DragAreaRect = new Rect(0, 0, 175, 28);
             UpdateCloseButtonRect();
         }

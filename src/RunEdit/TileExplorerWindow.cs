@@ -21,10 +21,10 @@ namespace RunEdit
 		{
 			m_WindowName = "Tile Explorer";
 			m_WindowRect = new Rect(
-				75.0f, 
-				(float)Screen.height - 400.0f, 
-				270.0f,
-				400.0f);
+				RESettings.ToolboxWidth, 
+				Screen.height - RESettings.ExplorerHeight, 
+				RESettings.ExplorerWidth,
+				RESettings.ExplorerHeight);
 			
 			m_DragAreaRect = new Rect(
 				0.0f,
