@@ -120,7 +120,7 @@ public class REUtility
                         MeshCollider mCol = mf.gameObject.AddComponent<MeshCollider>();
                         mCol.sharedMesh = mf.mesh;
 
-                        col = mCol as Collider;
+                        col = mCol;
                     }
                 }
             }
@@ -224,8 +224,7 @@ public class REUtility
         {
             if (node != null && node[key] != null)
             {
-                JSONNode temp = node[key];
-                return temp.AsBool;
+                return node[key].AsBool;
             }
             return defaultValue;
         }
@@ -233,8 +232,7 @@ public class REUtility
         {
             if (node != null && node[key] != null)
             {
-                JSONNode temp = node[key];
-                return temp.AsInt;
+                return node[key].AsInt;
             }
             return defaultValue;
         }
@@ -243,8 +241,7 @@ public class REUtility
         {
             if (node != null && node[key] != null)
             {
-                JSONNode temp = node[key];
-                return temp.AsFloat;
+                return node[key].AsFloat;
             }
             return defaultValue;
         }
@@ -253,9 +250,8 @@ public class REUtility
         {
             if (node != null && node[key] != null)
             {
-                JSONNode temp = node[key];
                 // Vector3 values are stored as an "x,y,z" string; see Vec3ToJSON.
-                return JSONToVec3(temp.Value);    
+                return JSONToVec3(node[key].Value);    
             }
             return defaultValue;
         }
