@@ -1,5 +1,7 @@
 using UnityEngine;
-using System.Collections;public class AGBreakableObject : MonoBehaviour
+using System.Collections;
+
+public class AGBreakableObject : MonoBehaviour
 {
 	Vector3 		m_InitialPosition;
 	Vector3 		m_InitialRotation;
